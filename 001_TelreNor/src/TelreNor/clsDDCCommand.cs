@@ -3,7 +3,7 @@ using System.Text;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using Dorneno;
+using Dorneno.DornenoSec;
 
 namespace TelreNor
 {

@@ -368,13 +368,11 @@ namespace TelreNor
                     try
                     {
                         this.btnOK.Enabled = true;
-                        this.dgrMain.DataSource = dsMonitor;
-                        this.dgrDetails.DataSource = dsMonitor;
-                        this.dgrMain.DataMember = "MAIN";
+                        this.dgrMain.SetDataBinding(dsMonitor, "MAIN");
                         // Table name, then relation name, so the details grid shows only the
                         // children of the current MAIN row. This string must follow any rename of
                         // "Relation".
-                        this.dgrDetails.DataMember = "MAIN.Relation";
+                        this.dgrDetails.SetDataBinding(dsMonitor, "MAIN.Relation");
                     }
                     catch (Exception errExc)
                     {

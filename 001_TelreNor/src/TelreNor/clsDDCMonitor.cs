@@ -1,0 +1,15 @@
+using System.Collections;
+
+namespace TelreNor
+{
+	/// <summary>
+	/// The commands that frmStatus shows.
+	/// </summary>
+	public class clsDDCMonitor : CollectionBase
+	{
+		public int Add(clsDDCCommand ddcCommand)
+		{
+			return List.Add(ddcCommand);
+		}
+	}
+}
