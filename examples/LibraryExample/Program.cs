@@ -29,9 +29,9 @@ namespace LibraryExample
 				Marshal.StructureToPtr(devMode, pDevMode, false);
 				Console.WriteLine("DEVMODE: {0} bytes", devMode.dmSize);
 				Console.WriteLine("  dmFields      0x{0:X}", ReadInt32(pDevMode, "dmFields"));
-				Console.WriteLine("  dmPaperSize   {0} ({1})", ReadInt16(pDevMode, "dmPaperSize"), (PaperSize)ReadInt16(pDevMode, "dmPaperSize"));
-				Console.WriteLine("  dmOrientation {0} ({1})", ReadInt16(pDevMode, "dmOrientation"), (PageOrientation)ReadInt16(pDevMode, "dmOrientation"));
-				Console.WriteLine("  dmDuplex      {0} ({1})", ReadInt16(pDevMode, "dmDuplex"), (PageDuplex)ReadInt16(pDevMode, "dmDuplex"));
+				Console.WriteLine("  dmPaperSize   {0:D} ({0})", (PaperSize)ReadInt16(pDevMode, "dmPaperSize"));
+				Console.WriteLine("  dmOrientation {0:D} ({0})", (PageOrientation)ReadInt16(pDevMode, "dmOrientation"));
+				Console.WriteLine("  dmDuplex      {0:D} ({0})", (PageDuplex)ReadInt16(pDevMode, "dmDuplex"));
 				Console.WriteLine("  dmCopies      {0}", ReadInt16(pDevMode, "dmCopies"));
 			}
 			finally
