@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using TelreNor;
@@ -18,6 +19,11 @@ namespace TelreNor.Tests
 			clsDDCMonitor ddcMonitor = new clsDDCMonitor();
 			foreach (clsDDCCommand cmd in commands)
 				ddcMonitor.Add(cmd);
+			return Show(ddcMonitor);
+		}
+
+		private static frmStatus Show(clsDDCMonitor ddcMonitor)
+		{
 			frmStatus frm = new frmStatus();
 			frm.SetMonitorReference(ddcMonitor);
 			frm.Show();
@@ -35,6 +41,18 @@ namespace TelreNor.Tests
 			return (T)typeof(frmStatus).GetField(sName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(frm);
 		}
 
+		/// <summary>
+		/// The details grid's rows as "name=value;".
+		/// </summary>
+		private static string Details(frmStatus frm)
+		{
+			DataGrid dgrDetails = Field<DataGrid>(frm, "dgrDetails");
+			string sDetails = "";
+			for (int i = 0; i < 9; i++)
+				sDetails += dgrDetails[i, 1] + "=" + dgrDetails[i, 2] + ";";
+			return sDetails;
+		}
+
 		[Fact]
 		public void ShowsARowPerCommandAndTheDetailsOfTheSelectedOne()
 		{
@@ -43,14 +61,11 @@ namespace TelreNor.Tests
 			using (frmStatus frm = Show(first, second))
 			{
 				DataGrid dgrMain = Field<DataGrid>(frm, "dgrMain");
-				DataGrid dgrDetails = Field<DataGrid>(frm, "dgrDetails");
 				Assert.Equal(Path.GetFileName(first.LocalPath), dgrMain[0, 1]);
 				Assert.Equal("Opened", dgrMain[0, 2]);
 				Assert.Equal(Path.GetFileName(second.LocalPath), dgrMain[1, 1]);
 
-				string sDetails = "";
-				for (int i = 0; i < 9; i++)
-					sDetails += dgrDetails[i, 1] + "=" + dgrDetails[i, 2] + ";";
+				string sDetails = Details(frm);
 				Assert.Contains("Local Path=" + first.LocalPath + ";", sDetails);
 				Assert.Contains("Path on Server=" + first.UncPath + ";", sDetails);
 				Assert.Contains("Type=Download;", sDetails);
@@ -61,6 +76,29 @@ namespace TelreNor.Tests
 			using (frmStatus frm = Show())
 			{
 				Assert.False(Field<Button>(frm, "btnOK").Enabled);
+			}
+		}
+
+		[Fact]
+		public void ShowsEachFileOfAMultiFileCommandAsTheProgramReadsIt()
+		{
+			string sSecond = Guid.NewGuid().ToString("N");
+			byte[] file = DdcFile.Records(@"UNC=\\server\share\docs\" + sSecond + ".xls", "USERNAME=piet", "end");
+			string sMulti = DdcFile.Write(DdcFile.Records(DdcFile.UniqueUnc(".doc"), "FILECOUNT=2", "FILE=" + file.Length)
+				.Concat(file).Concat(DdcFile.Records("end")).ToArray());
+			string sSingle = DdcFile.Write(DdcFile.Records(DdcFile.UniqueUnc(".ppt"), "end"));
+			clsDDCMonitor ddcMonitor = Program.ReadCommands(new[] { sMulti, sSingle });
+			clsDDCCommand[] files = ddcMonitor.Cast<clsDDCCommand>().ToArray();
+			using (frmStatus frm = Show(ddcMonitor))
+			{
+				DataGrid dgrMain = Field<DataGrid>(frm, "dgrMain");
+				Assert.Equal(3, Field<DataSet>(frm, "dsMonitor").Tables["MAIN"].Rows.Count);
+				Assert.EndsWith(sSecond + ".xls", (string)dgrMain[1, 1]);
+				Assert.EndsWith(".ppt", (string)dgrMain[2, 1]);
+				dgrMain.CurrentRowIndex = 1;
+				string sDetails = Details(frm);
+				Assert.Contains("Local Path=" + files[1].LocalPath + ";", sDetails);
+				Assert.Contains("User name=piet;", sDetails);
 			}
 		}
 
