@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using TelreNor;
@@ -39,9 +38,7 @@ namespace TelreNor.Tests
 		[Fact]
 		public void FileCountGivesSubCommandsThroughTheIndexer()
 		{
-			byte[] sub = DdcFile.Records(@"UNC=\\server\share\docs\second.doc", "end");
-			clsDDCCommand cmd = new clsDDCCommand(DdcFile.Write(DdcFile.Records(@"UNC=\\server\share\docs\first.doc", "FILECOUNT=2", "FILE=" + sub.Length)
-				.Concat(sub).Concat(DdcFile.Records("end")).ToArray()));
+			clsDDCCommand cmd = new clsDDCCommand(DdcFile.WriteTwoFiles(@"UNC=\\server\share\docs\first.doc", @"UNC=\\server\share\docs\second.doc"));
 
 			Assert.Equal(2, cmd.TotalFiles);
 			Assert.Same(cmd, cmd[0]);

@@ -32,6 +32,16 @@ namespace TelreNor.Tests
 		}
 
 		/// <summary>
+		/// Writes a command of FILECOUNT=2: the first file's records, then a FILE record that holds
+		/// the second file's whole command.
+		/// </summary>
+		public static string WriteTwoFiles(string sFirstRecord, params string[] secondRecords)
+		{
+			byte[] file = Records(secondRecords.Concat(new[] { "end" }).ToArray());
+			return Write(Records(sFirstRecord, "FILECOUNT=2", "FILE=" + file.Length).Concat(file).Concat(Records("end")).ToArray());
+		}
+
+		/// <summary>
 		/// A UNC path whose local copy no other test uses.
 		/// </summary>
 		public static string UniqueUnc(string sExtension)

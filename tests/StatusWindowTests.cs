@@ -83,9 +83,7 @@ namespace TelreNor.Tests
 		public void ShowsEachFileOfAMultiFileCommandAsTheProgramReadsIt()
 		{
 			string sSecond = Guid.NewGuid().ToString("N");
-			byte[] file = DdcFile.Records(@"UNC=\\server\share\docs\" + sSecond + ".xls", "USERNAME=piet", "end");
-			string sMulti = DdcFile.Write(DdcFile.Records(DdcFile.UniqueUnc(".doc"), "FILECOUNT=2", "FILE=" + file.Length)
-				.Concat(file).Concat(DdcFile.Records("end")).ToArray());
+			string sMulti = DdcFile.WriteTwoFiles(DdcFile.UniqueUnc(".doc"), @"UNC=\\server\share\docs\" + sSecond + ".xls", "USERNAME=piet");
 			string sSingle = DdcFile.Write(DdcFile.Records(DdcFile.UniqueUnc(".ppt"), "end"));
 			clsDDCMonitor ddcMonitor = Program.ReadCommands(new[] { sMulti, sSingle });
 			clsDDCCommand[] files = ddcMonitor.Cast<clsDDCCommand>().ToArray();
