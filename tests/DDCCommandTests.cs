@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Security.Cryptography;
 using System.Text;
@@ -26,6 +27,18 @@ namespace TelreNor.Tests
 			Assert.Equal("ABC1", cmd.ItemKey);
 			Assert.Equal("two", cmd.Ids[1]);
 			Assert.Equal("MERGE /A", cmd.MergeCommandLine);
+
+			// The declared version is read the same where the decimal separator is a comma.
+			CultureInfo culture = CultureInfo.CurrentCulture;
+			CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
+			try
+			{
+				Assert.Equal("jan", DdcFile.Read("DDC 1.1", "USERNAME=jan").UserName);
+			}
+			finally
+			{
+				CultureInfo.CurrentCulture = culture;
+			}
 		}
 
 		[Fact]

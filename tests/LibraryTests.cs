@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.InteropServices;
 using Dorneno.Scanning;
 using VallaLix;
@@ -14,7 +15,8 @@ namespace TelreNor.Tests
 			Assert.Equal(40, Marshal.OffsetOf(typeof(DEVMODE), "dmFields").ToInt32());
 			Assert.Equal(70, Marshal.OffsetOf(typeof(DEVMODE), "dmFormName").ToInt32());
 			Assert.Equal(102, Marshal.OffsetOf(typeof(DEVMODE), "dmLogPixels").ToInt32());
-			Assert.Equal(12, Marshal.SizeOf(typeof(PRINTER_DEFAULTS)));
+			Assert.Equal(3 * IntPtr.Size, Marshal.SizeOf(typeof(PRINTER_DEFAULTS)));
+			Assert.Equal(2 * IntPtr.Size, Marshal.OffsetOf(typeof(PRINTER_DEFAULTS), "DesiredAccess").ToInt32());
 		}
 
 		[Fact]

@@ -120,6 +120,26 @@ namespace TelreNor.Tests
 			Assert.Equal(old, File.GetLastWriteTime(readOnly.LocalPath));
 			File.Delete(writable.LocalPath);
 			File.Delete(readOnly.LocalPath);
+
+			// Sorted by file name, the first row shown is the second command's file.
+			string sId = Guid.NewGuid().ToString("N");
+			clsDDCCommand[] sorted = { DdcFile.Read(@"UNC=\\server\share\docs\z" + sId + ".doc"), DdcFile.Read(@"UNC=\\server\share\docs\a" + sId + ".doc") };
+			foreach (clsDDCCommand cmd in sorted)
+			{
+				File.WriteAllText(cmd.LocalPath, "doc");
+				File.SetLastWriteTime(cmd.LocalPath, old);
+			}
+			using (frmStatus frm = Show(sorted))
+			{
+				DataGrid dgrMain = Field<DataGrid>(frm, "dgrMain");
+				((DataView)((CurrencyManager)dgrMain.BindingContext[Field<DataSet>(frm, "dsMonitor"), "MAIN"]).List).Sort = "FILENAME";
+				dgrMain.CurrentRowIndex = 0;
+				Field<Button>(frm, "btnOK").PerformClick();
+			}
+			Assert.Equal(old, File.GetLastWriteTime(sorted[0].LocalPath));
+			Assert.True(DateTime.Now - File.GetLastWriteTime(sorted[1].LocalPath) < TimeSpan.FromMinutes(1));
+			File.Delete(sorted[0].LocalPath);
+			File.Delete(sorted[1].LocalPath);
 		}
 	}
 }

@@ -20,12 +20,13 @@ namespace TelreNor
 					// Lazily resolved once and cached; a configured DDCTempPath that can't be
 					// created falls back to the system temp folder. The null check isn't locked,
 					// so concurrent first reads may each resolve it.
-					m_sTempPath = (string)GetSetting("DDCTempPath", Path.GetTempPath());
-					if (!TryCreateDirectory(m_sTempPath))
+					string sTempPath = (string)GetSetting("DDCTempPath", Path.GetTempPath());
+					if (!TryCreateDirectory(sTempPath))
 					{
 						// Could not use the path on the system
-						m_sTempPath = Path.GetTempPath();
+						sTempPath = Path.GetTempPath();
 					}
+					m_sTempPath = sTempPath;
 				}
 
 				return m_sTempPath;

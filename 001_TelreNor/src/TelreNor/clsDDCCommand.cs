@@ -93,7 +93,7 @@ namespace TelreNor
 
 				if (s.StartsWith("DDC 1.", StringComparison.InvariantCultureIgnoreCase))
 				{
-					m_dDDCVersion = Convert.ToDouble(s.Replace("DDC ", string.Empty));
+					m_dDDCVersion = Convert.ToDouble(s.Replace("DDC ", string.Empty), System.Globalization.CultureInfo.InvariantCulture);
 					if (m_dDDCVersion >= 1.2)
 					{
 						m_encDDCFileEncoding = System.Text.Encoding.UTF8;

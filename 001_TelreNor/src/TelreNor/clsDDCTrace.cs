@@ -43,14 +43,16 @@ namespace TelreNor
         string sName = GetTraceFile();
         if (!sName.Equals(""))
         {
-          StreamWriter s = File.AppendText(sName);
-          string sMessage = DateTime.Now.ToLongTimeString() + " \t" + sFunction + "\r\n\t Event\t" + sEvent;
-          if (!sData.Equals(""))
-            sMessage = sMessage + "\r\n\t Data \t" + sData;
+          using (StreamWriter s = File.AppendText(sName))
+          {
+            string sMessage = DateTime.Now.ToLongTimeString() + " \t" + sFunction + "\r\n\t Event\t" + sEvent;
+            if (!sData.Equals(""))
+              sMessage = sMessage + "\r\n\t Data \t" + sData;
 
-          s.WriteLine(sMessage);
-          s.Flush();
-          s.Close();
+            s.WriteLine(sMessage);
+            s.Flush();
+            s.Close();
+          }
         }
       }
       catch

@@ -507,7 +507,7 @@ namespace TelreNor
                 // Rejects -1 (no selection) and an index beyond the rebuilt table.
                 if (iRow >= 0 && iRow <= dsMonitor.Tables["MAIN"].Rows.Count - 1)
                 {
-                    DataRow myDR = dsMonitor.Tables["MAIN"].Rows[iRow];
+                    DataRow myDR = ((DataRowView)dgrMain.BindingContext[dsMonitor, "MAIN"].Current).Row;
                     string sLocalPath = myDR["LOCALPATH"].ToString();
                     if (!sLocalPath.Equals(""))
                     {
@@ -555,6 +555,7 @@ namespace TelreNor
             }
             catch (Exception errExc)
             {
+                Cursor = Cursors.Default;
                 clsDDCTrace.LogError("frmStatus.btnOK_Click", errExc);
             }
         }

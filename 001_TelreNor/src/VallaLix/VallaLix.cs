@@ -441,11 +441,11 @@ namespace VallaLix
     public struct PRINTER_DEFAULTS
     {
         /// <summary>
-        /// Each field is a 4-byte int, so the structure marshals to 12 bytes. Zero here passes a
-        /// null pointer.
+        /// The two pointers are pointer-sized, so the structure marshals to 12 bytes in a 32-bit
+        /// process and 24 in a 64-bit one. IntPtr.Zero here passes a null pointer.
         /// </summary>
-        public int pDatatype;
-        public int pDevMode;
+        public IntPtr pDatatype;
+        public IntPtr pDevMode;
         /// <summary>
         /// The access rights requested when the printer is opened. The returned handle allows only
         /// operations these rights cover.
