@@ -28,15 +28,15 @@ namespace TelreNor
         private Button btnOK;
         private DataSet dsMonitor;
         private DataTable dtMain;
-        private DataColumn dtLocalPath;
-        private DataColumn dtStatus;
+        private DataColumn dcLocalPath;
+        private DataColumn dcStatus;
         private DataTable dtDetails;
         private DataColumn dcVar;
         private DataColumn dcValue;
-        private DataColumn dtPrimary;
+        private DataColumn dcDetailsLocalPath;
         private DataGrid dgrMain;
         private DataGrid dgrDetails;
-        private DataColumn dataColumn1;
+        private DataColumn dcFileName;
 
         /// <summary>
         /// Both handlers enumerate this as clsDDCCommand items. In the refresh loop the cast sits
@@ -101,13 +101,13 @@ namespace TelreNor
             this.tmrRefresh = new System.Windows.Forms.Timer(this.components);
             this.dsMonitor = new System.Data.DataSet();
             this.dtMain = new System.Data.DataTable();
-            this.dtLocalPath = new System.Data.DataColumn();
-            this.dtStatus = new System.Data.DataColumn();
-            this.dataColumn1 = new System.Data.DataColumn();
+            this.dcLocalPath = new System.Data.DataColumn();
+            this.dcStatus = new System.Data.DataColumn();
+            this.dcFileName = new System.Data.DataColumn();
             this.dtDetails = new System.Data.DataTable();
             this.dcVar = new System.Data.DataColumn();
             this.dcValue = new System.Data.DataColumn();
-            this.dtPrimary = new System.Data.DataColumn();
+            this.dcDetailsLocalPath = new System.Data.DataColumn();
             this.dgrMain = new System.Windows.Forms.DataGrid();
             this.dgrDetails = new System.Windows.Forms.DataGrid();
             ((System.ComponentModel.ISupportInitialize) (this.dsMonitor)).BeginInit();
@@ -165,28 +165,28 @@ namespace TelreNor
             // 
             this.dtMain.Columns.AddRange(
                 new System.Data.DataColumn[]{
-                                                this.dtLocalPath,
-                                                this.dtStatus,
-                                                this.dataColumn1});
+                                                this.dcLocalPath,
+                                                this.dcStatus,
+                                                this.dcFileName});
             this.dtMain.Constraints.AddRange(
                 new System.Data.Constraint[]{new System.Data.UniqueConstraint("Constraint1", new string[1]{"LOCALPATH"}, true)});
-            this.dtMain.PrimaryKey = new System.Data.DataColumn[]{this.dtLocalPath};
+            this.dtMain.PrimaryKey = new System.Data.DataColumn[]{this.dcLocalPath};
             this.dtMain.TableName = "MAIN";
             // 
-            // dtLocalPath
+            // dcLocalPath
             // 
-            this.dtLocalPath.AllowDBNull = false;
-            this.dtLocalPath.ColumnName = "LOCALPATH";
+            this.dcLocalPath.AllowDBNull = false;
+            this.dcLocalPath.ColumnName = "LOCALPATH";
             // 
-            // dtStatus
+            // dcStatus
             // 
-            this.dtStatus.Caption = "Status";
-            this.dtStatus.ColumnName = "STATUS";
+            this.dcStatus.Caption = "Status";
+            this.dcStatus.ColumnName = "STATUS";
             // 
-            // dataColumn1
+            // dcFileName
             // 
-            this.dataColumn1.Caption = "File Name";
-            this.dataColumn1.ColumnName = "FILENAME";
+            this.dcFileName.Caption = "File Name";
+            this.dcFileName.ColumnName = "FILENAME";
             // 
             // dtDetails
             // 
@@ -194,12 +194,12 @@ namespace TelreNor
                 new System.Data.DataColumn[]{
                                                 this.dcVar,
                                                 this.dcValue,
-                                                this.dtPrimary});
+                                                this.dcDetailsLocalPath});
             this.dtDetails.Constraints.AddRange(
                 new System.Data.Constraint[]
                     {new System.Data.UniqueConstraint("Constraint1", new string[2]{"LOCALPATH", "VAR"}, true), new System.Data.ForeignKeyConstraint("Details", "MAIN", new string[1]{"LOCALPATH"}, new string[1]{"LOCALPATH"}, System.Data.AcceptRejectRule.None, System.Data.Rule.None, System.Data.Rule.None)});
             this.dtDetails.PrimaryKey = new System.Data.DataColumn[]
-                                            {this.dtPrimary, this.dcVar};
+                                            {this.dcDetailsLocalPath, this.dcVar};
             this.dtDetails.TableName = "DETAILS";
             // 
             // dcVar
@@ -213,11 +213,11 @@ namespace TelreNor
             this.dcValue.Caption = "Value";
             this.dcValue.ColumnName = "VALUE";
             // 
-            // dtPrimary
+            // dcDetailsLocalPath
             // 
-            this.dtPrimary.AllowDBNull = false;
-            this.dtPrimary.Caption = "Local Path";
-            this.dtPrimary.ColumnName = "LOCALPATH";
+            this.dcDetailsLocalPath.AllowDBNull = false;
+            this.dcDetailsLocalPath.Caption = "Local Path";
+            this.dcDetailsLocalPath.ColumnName = "LOCALPATH";
             // 
             // dgrMain
             // 
@@ -343,18 +343,18 @@ namespace TelreNor
                         // foreign key rejects children without a parent. A command whose LocalPath
                         // is already in MAIN fails here and is skipped. Rows added before a later
                         // failure stay in the tables.
-                        this.AddMainRow(ref dsMonitor, curCmd);
-                        this.AddSubRow(ref dsMonitor, curCmd.LocalPath, "File Name", Path.GetFileName(curCmd.LocalPath));
-                        this.AddSubRow(ref dsMonitor, curCmd.LocalPath, "Local Path", curCmd.LocalPath);
-                        this.AddSubRow(ref dsMonitor, curCmd.LocalPath, "Status", curCmd.GetStatus());
-                        this.AddSubRow(ref dsMonitor, curCmd.LocalPath, "Path on Server", curCmd.UncPath);
-                        this.AddSubRow(ref dsMonitor, curCmd.LocalPath, "Type", curCmd.CommandType.ToString());
+                        this.AddMainRow(dsMonitor, curCmd);
+                        this.AddSubRow(dsMonitor, curCmd.LocalPath, "File Name", Path.GetFileName(curCmd.LocalPath));
+                        this.AddSubRow(dsMonitor, curCmd.LocalPath, "Local Path", curCmd.LocalPath);
+                        this.AddSubRow(dsMonitor, curCmd.LocalPath, "Status", curCmd.GetStatus());
+                        this.AddSubRow(dsMonitor, curCmd.LocalPath, "Path on Server", curCmd.UncPath);
+                        this.AddSubRow(dsMonitor, curCmd.LocalPath, "Type", curCmd.CommandType.ToString());
                         // Only the time, in the current culture; the date is dropped.
-                        this.AddSubRow(ref dsMonitor, curCmd.LocalPath, "Local File Time",
+                        this.AddSubRow(dsMonitor, curCmd.LocalPath, "Local File Time",
                                        curCmd.LastLocalTime.ToShortTimeString());
-                        this.AddSubRow(ref dsMonitor, curCmd.LocalPath, "Server name", curCmd.ServerName);
-                        this.AddSubRow(ref dsMonitor, curCmd.LocalPath, "User name", curCmd.UserName);
-                        this.AddSubRow(ref dsMonitor, curCmd.LocalPath, "Version", curCmd.Version.ToString());
+                        this.AddSubRow(dsMonitor, curCmd.LocalPath, "Server name", curCmd.ServerName);
+                        this.AddSubRow(dsMonitor, curCmd.LocalPath, "User name", curCmd.UserName);
+                        this.AddSubRow(dsMonitor, curCmd.LocalPath, "Version", curCmd.Version.ToString());
                     }
                     catch (Exception errExc)
                     {
@@ -394,10 +394,9 @@ namespace TelreNor
             }
         }
 
-        private void AddMainRow(ref DataSet ds, clsDDCCommand curCmd)
+        private void AddMainRow(DataSet ds, clsDDCCommand curCmd)
         {
-            DataRow dr;
-            dr = ds.Tables["MAIN"].NewRow();
+            DataRow dr = ds.Tables["MAIN"].NewRow();
             // LOCALPATH is the MAIN key and disallows null, so a null or repeated path makes
             // Rows.Add throw.
             dr["LOCALPATH"] = curCmd.LocalPath;
@@ -406,10 +405,9 @@ namespace TelreNor
             ds.Tables["MAIN"].Rows.Add(dr);
         }
 
-        private void AddSubRow(ref DataSet ds, string sLocalPath, string sVar, string sValue)
+        private void AddSubRow(DataSet ds, string sLocalPath, string sVar, string sValue)
         {
-            DataRow dr;
-            dr = ds.Tables["DETAILS"].NewRow();
+            DataRow dr = ds.Tables["DETAILS"].NewRow();
             // (LOCALPATH, VAR) is the DETAILS key, so each VAR appears once per file. A MAIN row
             // with this path must already exist.
             dr["LOCALPATH"] = sLocalPath;
@@ -429,13 +427,11 @@ namespace TelreNor
 
         private void FormatMainGrid()
         {
-            DataGridTableStyle ts;
-            ts = new DataGridTableStyle();
+            DataGridTableStyle ts = new DataGridTableStyle();
             ts.GridColumnStyles.Clear();
             // Must equal the table name "MAIN", or the grid ignores this style.
             ts.MappingName = "MAIN";
-            DataGridTextBoxColumn txt;
-            txt = new DataGridTextBoxColumn();
+            DataGridTextBoxColumn txt = new DataGridTextBoxColumn();
             // Width 0 hides the key column while keeping it mapped.
             txt.MappingName = "LOCALPATH";
             txt.HeaderText = "";
@@ -465,15 +461,12 @@ namespace TelreNor
 
         private void FormatDetailsGrid()
         {
-            DataGridTableStyle ts;
-            ts = new DataGridTableStyle();
+            DataGridTableStyle ts = new DataGridTableStyle();
             ts.GridColumnStyles.Clear();
             // Matches the DETAILS table that the grid reaches through "MAIN.Relation".
             ts.MappingName = "DETAILS";
 
-            DataGridTextBoxColumn txt;
-
-            txt = new DataGridTextBoxColumn();
+            DataGridTextBoxColumn txt = new DataGridTextBoxColumn();
             txt.MappingName = "LOCALPATH";
             txt.HeaderText = "";
             txt.Width = 0;
@@ -530,20 +523,16 @@ namespace TelreNor
                                     // throw AmbiguousMatchException.
                                     if (m_miSyncCommand == null)
                                     {
-                                        Type myTypeClass;
-                                        myTypeClass = m_ddcMonitor.GetType();
-                                        m_miSyncCommand = myTypeClass.GetMethod("SyncCommand");
+                                        m_miSyncCommand = m_ddcMonitor.GetType().GetMethod("SyncCommand");
                                     }
 
                                     // Without SyncCommand, the changed write time is the only
                                     // thing that prompts a sync.
                                     if (m_miSyncCommand != null)
                                     {
-                                        object[] arguments = new object[1];
-                                        arguments[0] = curCmd;
                                         // Exceptions from SyncCommand arrive wrapped in
                                         // TargetInvocationException and reach the catch below.
-                                        m_miSyncCommand.Invoke(m_ddcMonitor, arguments);
+                                        m_miSyncCommand.Invoke(m_ddcMonitor, new object[] { curCmd });
                                     }
 
                                     Cursor = Cursors.Default;
