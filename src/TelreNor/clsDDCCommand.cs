@@ -27,7 +27,7 @@ namespace TelreNor
 		private int				m_iPage;
 		private string			m_sMergeCommandLine = "";
 		private int				m_iTotalFiles;
-		private clsDDCCommand[]		m_sCommands;
+		private clsDDCCommand[]		m_ddcCommands;
 		private string          m_sExcelReportAction = string.Empty;
 		private string          m_sItem = string.Empty;
 		private string			m_sXMLDataSourcePath = string.Empty;
@@ -63,7 +63,7 @@ namespace TelreNor
 		
 		public clsDDCCommand(string sDDCPath, bool bIsFile)
 		{
-			int iTotalLength = 0;
+			int iRecordLength = 0;
 			int	i = 0;
 			System.IO.Stream oDDCFile;
 
@@ -79,11 +79,11 @@ namespace TelreNor
 			m_sId = new string[4];
 			clsDDCTrace.Trace("clsDDCCommand", "Reading DDC File", "File Length: " + oDDCFile.Length.ToString());
 
-			while ((iTotalLength = oDDCFile.ReadByte()) > 0)
+			while ((iRecordLength = oDDCFile.ReadByte()) > 0)
 			{
-				byte[] bBytes = new byte[iTotalLength];
-				oDDCFile.Read(bBytes, 0, iTotalLength);
-				string s = m_encDDCFileEncoding.GetString(bBytes, 0, iTotalLength);
+				byte[] bBytes = new byte[iRecordLength];
+				oDDCFile.Read(bBytes, 0, iRecordLength);
+				string s = m_encDDCFileEncoding.GetString(bBytes, 0, iRecordLength);
 
 				if (s.Equals("end"))
 				{
@@ -101,11 +101,11 @@ namespace TelreNor
 					continue;
 				}
 
-				char c = "=".ToCharArray()[0];
+				char c = '=';
 				string[] sTokens = s.Split(c);
 				int iPos;
 
-				if ((iPos = s.IndexOf(c)) != s.LastIndexOf("="))
+				if ((iPos = s.IndexOf(c)) != s.LastIndexOf(c))
 				{
 					sTokens[1] = s.Substring(iPos + 1);
 				}
@@ -225,14 +225,14 @@ namespace TelreNor
 						break;
 					case "FILECOUNT":
 						m_iTotalFiles = Convert.ToInt32(sTokens[1]);
-						m_sCommands = new clsDDCCommand[m_iTotalFiles-1];
+						m_ddcCommands = new clsDDCCommand[m_iTotalFiles-1];
 						break;
 					case "FILE":
-						iTotalLength = Convert.ToInt32(sTokens[1]);
-						bBytes = new byte[iTotalLength];
-						oDDCFile.Read(bBytes, 0, iTotalLength);
-						s = m_encDDCFileEncoding.GetString(bBytes, 0, iTotalLength);
-						m_sCommands[i++] = new clsDDCCommand(s, false);
+						iRecordLength = Convert.ToInt32(sTokens[1]);
+						bBytes = new byte[iRecordLength];
+						oDDCFile.Read(bBytes, 0, iRecordLength);
+						s = m_encDDCFileEncoding.GetString(bBytes, 0, iRecordLength);
+						m_ddcCommands[i++] = new clsDDCCommand(s, false);
 						break;
 					case "EXCELRPTACTION":
 						m_sExcelReportAction = sTokens[1].ToUpper();
@@ -455,11 +455,9 @@ namespace TelreNor
 			int iPos = sFileOnServer.LastIndexOf("\\");
 			iPos = sFileOnServer.Substring(0, iPos-1).LastIndexOf("\\");
 			string sFilePart = sFileOnServer.Substring(iPos + 1);
-			string sTempPath = Global.TempPath;
-			sTempPath = System.IO.Path.Combine(sTempPath, "~ddc");
+			string sTempPath = System.IO.Path.Combine(Global.TempPath, "~ddc");
 
-			string sNewPath = System.IO.Path.Combine(sTempPath, sFilePart);
-			return sNewPath;
+			return System.IO.Path.Combine(sTempPath, sFilePart);
 		}
 
 		public string UncPath { get { return m_transferProtocol == DDCFileTransferProtocol.WebDAV ? m_sFTPPath : m_sUncPath; } }
@@ -634,7 +632,7 @@ namespace TelreNor
 				if (iIndex == 0)
 					return this;
 				else if (iIndex < TotalFiles) 
-					return m_sCommands[iIndex-1];
+					return m_ddcCommands[iIndex-1];
 				return null;
 			}
 		}
