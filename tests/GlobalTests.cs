@@ -62,7 +62,7 @@ namespace TelreNor.Tests
 			FieldInfo traceFile = typeof(clsDDCTrace).GetField("m_sTraceFile", BindingFlags.NonPublic | BindingFlags.Static);
 			string sFolder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(sFolder);
-			using (RegistryKey machine = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\dorneno\Settings"))
+			using (RegistryKey machine = Registry.LocalMachine.CreateSubKey(SETTINGS_KEY))
 			{
 				try
 				{

@@ -8,7 +8,7 @@ namespace TelreNor
 	[System.Runtime.InteropServices.ComVisible(false)]
 	public static class Global
 	{
-		private const string SETTINGS_KEY = @"Software\Dorneno\Settings";
+		internal const string SETTINGS_KEY = @"Software\Dorneno\Settings";
 
 		private static string m_sTempPath;
 		public static string TempPath
@@ -146,7 +146,7 @@ namespace TelreNor
 			{
 				// Any failure here, such as a missing resource or a null lock result, is logged
 				// and turns into a null return.
-				clsDDCTrace.LogError("Global.ShowLockError", ex);
+				clsDDCTrace.LogError("Global.FormatLockError", ex);
 			}
 
 			return null;

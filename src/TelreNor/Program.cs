@@ -40,7 +40,7 @@ namespace TelreNor
 				}
 				catch (Exception e)
 				{
-					clsDDCTrace.LogError("Program.Main", e);
+					clsDDCTrace.LogError("Program.ReadCommands", e);
 				}
 			}
 			return ddcMonitor;

@@ -50,8 +50,6 @@ namespace TelreNor
               sMessage = sMessage + "\r\n\t Data \t" + sData;
 
             s.WriteLine(sMessage);
-            s.Flush();
-            s.Close();
           }
         }
       }
@@ -68,7 +66,7 @@ namespace TelreNor
       {
         try
         {
-          RegistryKey oRegistryKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\dorneno\Settings");
+          RegistryKey oRegistryKey = Registry.LocalMachine.OpenSubKey(Global.SETTINGS_KEY);
           
           if (oRegistryKey == null)
           {
